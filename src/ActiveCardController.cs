@@ -76,7 +76,7 @@ public class ActiveCardController : MonoBehaviour {
 	BattleUIController battleUIControoler;
 
 	//サウンドコントローラーへの参照用
-	SoundController soundController;
+	EndingSoundController soundController;
 
 	//ターゲットの確認
 	int targetNum;
@@ -112,7 +112,7 @@ public class ActiveCardController : MonoBehaviour {
 		SmaonSkillCheck();
 
 		//サウンドコントローラーへの参照を取得
-		soundController = GameObject.FindWithTag("SoundController").GetComponent<SoundController>();
+		soundController = GameObject.FindWithTag("SoundController").GetComponent<EndingSoundController>();
 	}
 
 	void Update ()

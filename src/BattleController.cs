@@ -35,7 +35,7 @@ public class BattleController : MonoBehaviour
 
     //チュートリアル関連変数
     private int tyutorealNum;
-    public SoundController soundController;
+    public EndingSoundController soundController;
     public GameObject tutorealNextButtonHand;
     private bool tyutorealTextureFlg;
 

@@ -43,7 +43,7 @@ public class CardView : MonoBehaviour
     private int haveNum;
 
     //---音声管理
-    private SoundController soundController;
+    private EndingSoundController soundController;
     public int cardOpenAudio;
 
     //---状態管理
@@ -61,7 +61,7 @@ public class CardView : MonoBehaviour
         if (gameObject.tag == "ActiveCard")
         {
             // Only field cards play the open sound, so only they look up the controller.
-            soundController = GameObject.FindWithTag("SoundController").GetComponent<SoundController>();
+            soundController = GameObject.FindWithTag("SoundController").GetComponent<EndingSoundController>();
         }
     }
 

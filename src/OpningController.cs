@@ -26,7 +26,7 @@ public class OpningController : MonoBehaviour {
 		public GameObject skipButton;
 		public string opningTextJP;
 		public string opningTextEN;
-		public SoundController soundController;
+		public EndingSoundController soundController;
 
 		private bool TitleFlg;
 	

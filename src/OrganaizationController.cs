@@ -30,7 +30,7 @@ public class OrganaizationController : MonoBehaviour {
 	public GameObject deckWindow;
 	public GameObject playerStatePlate;
 
-	public SoundController soundController;
+	public EndingSoundController soundController;
 
 	public UILabel haveNumber;
 

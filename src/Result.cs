@@ -32,7 +32,7 @@ public class Result : MonoBehaviour {
 	public GameObject DetelWindow;
 
 	int tmpScore;
-	public SoundController soundController;
+	public EndingSoundController soundController;
 
 	float hideAddTime;
 

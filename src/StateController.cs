@@ -9,7 +9,7 @@ public class StateController : MonoBehaviour {
 	public GameObject StartTextObj;
 
 	public GameObject resultBoard;
-	public SoundController soundController;
+	public EndingSoundController soundController;
 	public int finishAudio;
 
 	// Use this for initialization

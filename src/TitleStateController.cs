@@ -7,7 +7,7 @@ public class TitleStateController : MonoBehaviour {
 		public GameObject homePanel;
 		public GameObject soundButton;
 		public GameObject backTexture;
-		public SoundController soundController;
+		public EndingSoundController soundController;
 		
 		private bool escapeButton;
 	
