@@ -80,6 +80,8 @@ public class CardChoose : MonoBehaviour {
 				PutCard("Player", pos, id);
 				Destroy(chooseCard);
 				ActiveCardRerese();
+				//チュートリアルで隠れているネクストボタンも出す
+				GetComponent<BattleController>().ShowNextButton();
 				foreach(GameObject card in hand){
 					if(card != null){ card.GetComponent<CardView>().CheckCost(); }
 				}

@@ -30,6 +30,9 @@ namespace UnityEngine
 		/// <summary>Exceptions that scripts threw; the engine logs them and goes on.</summary>
 		public static List<Exception> errors = new List<Exception>();
 
+		/// <summary>The scene's objects, in the order they were made.</summary>
+		public static List<GameObject> Objects() { return objects.ToList(); }
+
 		public static void Say(string text)
 		{
 			if (echo) Console.WriteLine(string.Format("[{0,7:0.00}] {1}", Time.time, text));

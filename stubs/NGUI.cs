@@ -22,7 +22,7 @@ public class UILabel : UIWidget
 		{
 			if (mText == value) return;
 			mText = value;
-			if (gameObject != null && gameObject.inScene && gameObject.activeInHierarchy) Host.Say(name + ": " + (value ?? "").Replace("\n", " / "));
+			if (gameObject != null && gameObject.inScene && gameObject.activeInHierarchy) Host.Say((transform.parent != null ? transform.parent.name + "/" : "") + name + ": " + (value ?? "").Replace("\n", " / "));
 		}
 	}
 }
