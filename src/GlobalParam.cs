@@ -36,11 +36,17 @@ public static class GlobalParam {
 	/// Per level: life, max cost, experience to the next level (0 at the top level). Row 0 is not used.
 	/// </summary>
 	public static int[,] PlayerStats = {
-		{20,10,100},
-		{20,10,100},
-		{24,11,200},
-		{28,12,400},
-		{32,14,0},
+		{20,10,2000},
+		{20,10,2000},
+		{22,10,3000},
+		{24,11,4500},
+		{26,11,6000},
+		{28,12,8000},
+		{30,12,10000},
+		{32,13,13000},
+		{34,14,16000},
+		{36,14,20000},
+		{38,15,0},
 	};
 	//デッキのカード毎の所持数 {カードID, 所持数, 残り（全てデッキにあれば-1）}
 	public static int[,] UseCardCount = new int[0,3];

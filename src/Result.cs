@@ -138,6 +138,7 @@ public class Result : MonoBehaviour {
 		}else{
 			AddExpEndFlg = true;
 			expText.text = "MAX";
+			subButton.SetActive(true);
 		}
 	}
 

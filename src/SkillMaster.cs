@@ -61,12 +61,14 @@ public static class SkillMaster {
 			return true;
 		case (int)CardData.SKILLEVENT.AT_DOWN:
 			int down = Mathf.Min(amount, card.nowAT);
+			if(down == 0){ return false; }
 			card.nowAT -= down;
 			card.SendMessage("ViewAT", card.nowAT);
 			battleUI.ShowATText(card.gameObject, -down);
 			return true;
 		case (int)CardData.SKILLEVENT.HEAL:
 			int heal = Mathf.Min(amount, card.MaxLife - card.nowLife);
+			if(heal <= 0){ return false; }
 			card.nowLife += heal;
 			card.SendMessage("ViewLife", card.nowLife);
 			card.ShowDamageText(-heal);
