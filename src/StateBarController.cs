@@ -109,7 +109,7 @@ public class StateBarController : MonoBehaviour {
 			// Backdates the start so the next frame computes trueTime again, which keeps partial
 			// progress. With healTime 600 and 700 s gone, 500 s are left and oldTime becomes 100 s
 			// ago.
-			oldTime = (System.DateTime.Now.Ticks) + (trueTime*10000000 - healTime*10000000);
+			oldTime = (System.DateTime.Now.Ticks) + (trueTime*10000000 - healTime*10000000L);
 			PlayerPrefs.SetString("staminaTime",oldTime.ToString());
 			PlayerPrefs.SetInt("PlayerStamina",GlobalParam.PlayerStamina);
 			PlayerPrefs.Save();

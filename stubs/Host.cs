@@ -150,7 +150,7 @@ namespace UnityEngine
 			if (obj.destroyed) return;
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
-			if (go != null)
+			if ((object)go != null)
 			{
 				foreach (Transform child in go.transform.children.ToList()) Kill(child.gameObject);
 				foreach (Component c in go.components) c.destroyed = true;

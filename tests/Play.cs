@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +13,12 @@ static class Play
 		string path = Path.GetTempFileName();
 		File.WriteAllLines(path, saveLines);
 		System.Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", path);
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
+		GlobalParam.nowStep = GlobalParam.nextStep = GlobalParam.STEP.NONE;
+		GlobalParam.PlayerLevel = 1;
+		GlobalParam.PlayerExp = GlobalParam.Gold = GlobalParam.MissionID = 0;
+		GlobalParam.PlayerStamina = 6;
+		GlobalParam.PlayerDecks = new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+		GlobalParam.ShowTyutorealFlg = GlobalParam.ListWindowShowFlg = GlobalParam.cardChamgeFlg = false;
 		AdMobBanner.log.Clear();
 		NendAdBanner.log.Clear();
 		Random.seed = 1;
@@ -28,6 +34,21 @@ static class Play
 	public static GameObject Find(string name) { return Host.Objects().Find(o => o.name == name); }
 	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
 
+	/// <summary>Starts a battle of the mission and waits until the player may play.</summary>
+	public static BattleController Battle(int mission, params string[] saveLines)
+	{
+		Start(Seen.Concat(saveLines).ToArray());
+		GlobalParam.MissionID = mission;
+		Application.LoadLevel("Battle");
+		Do("wait 5");
+		return Find("BattleController").GetComponent<BattleController>();
+	}
+
 	/// <summary>A save past the opening and the tutorial.</summary>
 	public static readonly string[] Seen = { "trutrealOpning\tS\ttrue", "trutreal\tS\ttrue" };
+}
+
+static class PlayExtensions
+{
+	public static bool Shown(this string name) { GameObject o = Play.Find(name); return o != null && o.activeInHierarchy; }
 }
