@@ -44,6 +44,32 @@ static class Play
 		return Find("BattleController").GetComponent<BattleController>();
 	}
 
+	/// <summary>Empties both fields and the enemy's deck, for a fight set up by hand.</summary>
+	public static CardChoose ClearField()
+	{
+		foreach (GameObject card in GlobalParam.PlayerCardPos.Concat(GlobalParam.EnemyCardPos)) if (card != null) Object.Destroy(card);
+		GlobalParam.PlayerCardPos = new GameObject[6];
+		GlobalParam.EnemyCardPos = new GameObject[6];
+		GlobalParam.EnemyUseDeckCards = new[] { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+		return Find("BattleController").GetComponent<CardChoose>();
+	}
+
+	/// <summary>Places a card, lets it start, and returns it.</summary>
+	public static ActiveCardController Put(string side, int pos, int cardID)
+	{
+		GameObject card = Find("BattleController").GetComponent<CardChoose>().PutCard(side, pos, cardID);
+		Do("wait 0.02");
+		return card.GetComponent<ActiveCardController>();
+	}
+
+	/// <summary>A card attacks now.</summary>
+	public static void Attack(ActiveCardController card)
+	{
+		card.nowAttackTime = 0;
+		card.SamonSkillFlg = false;
+		card.SendMessage("AttackCheck");
+	}
+
 	/// <summary>A save past the opening and the tutorial.</summary>
 	public static readonly string[] Seen = { "trutrealOpning\tS\ttrue", "trutreal\tS\ttrue" };
 }
