@@ -101,6 +101,14 @@ public static class Build
 		return card;
 	}
 
+	/// <summary>Numbered lines of placeholder text: "text 1" to "text n".</summary>
+	public static string[] Lines(string text, int n)
+	{
+		string[] lines = new string[n];
+		for (int i = 0; i < n; i++) lines[i] = text + " " + (i + 1);
+		return lines;
+	}
+
 	public static T Prefab<T>(T component) where T : Component
 	{
 		Host.Prefab(component.gameObject);

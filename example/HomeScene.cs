@@ -116,13 +116,8 @@ public static class HomeScene
 		talk.thanderSprite = Obj("Thunder", talk.gameObject, false);
 		talk.missionWindow = missions.gameObject;
 		talk.seanTime = new float[] { 1, 1, 1, 1, 1, 1, 1, 1, 1 };
-		talk.textJp = new string[9];
-		talk.textEn = new string[9];
-		for (int i = 0; i < 9; i++)
-		{
-			talk.textJp[i] = "最後の会話 " + (i + 1);
-			talk.textEn[i] = "Final talk " + (i + 1);
-		}
+		talk.textJp = Lines("最後の会話", 9);
+		talk.textEn = Lines("Final talk", 9);
 		missions.finalTalk = talk.gameObject;
 
 		Button("Cards", home, () =>
@@ -156,13 +151,8 @@ public static class HomeScene
 		opening.skipButton = Button("Skip", opening.gameObject, opening.SkipButton);
 		opening.soundController = sound;
 		opening.seanTime = new float[] { 3, 1, 1, 1, 1, 1, 1, 1, 1 };
-		opening.textJp = new string[8];
-		opening.textEn = new string[8];
-		for (int i = 0; i < 8; i++)
-		{
-			opening.textJp[i] = "物語 " + (i + 1);
-			opening.textEn[i] = "Story " + (i + 1);
-		}
+		opening.textJp = Lines("物語", 8);
+		opening.textEn = Lines("Story", 8);
 		opening.opningTextJP = "昔々、ある王国で…";
 		opening.opningTextEN = "Long ago, in a kingdom...";
 		title.opningPanel = opening.gameObject;

@@ -34,7 +34,8 @@ public class MissionWindow : MonoBehaviour {
 		if(GlobalParam.PlayerStamina <= 0 || startFlg){ return; }
 		startFlg = true;
 		statePlate.SendMessage("DellHart");
-		//ハートが消えてから
+		soundController.BGMController(false);
+		//ハートが消えて、音楽がフェードアウトしてから
 		Invoke("LoadBattle",1.5f);
 	}
 

@@ -134,6 +134,7 @@ public class HomeTests
 		Play.Start(Play.Seen.Concat(new[] { "CarrentMisson\tI\t1" }).ToArray());
 		Play.Do("press Mission", "press Mission1", "wait 0.5");
 		Assert.True(Play.Find("Hart5").GetComponent<TweenAlpha>().enabled);
+		Assert.InRange(Play.Find("MainCamera").GetComponent<AudioSource>().volume, 0.4f, 0.6f);
 		Play.Do("wait 1.1");
 		Assert.Equal("Battle", Application.loadedLevelName);
 		Assert.Equal(5, PlayerPrefs.GetInt("PlayerStamina"));
