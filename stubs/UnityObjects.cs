@@ -102,7 +102,7 @@ namespace UnityEngine
 				}
 				Host.Call(c, m, args);
 			}
-			if (!found) Host.Say("SendMessage " + methodName + " has no receiver! (" + name + ")");
+			if (!found) Console.Error.WriteLine("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 	}
 
