@@ -32,8 +32,6 @@ public class GooglePlayResult
 	{
 		response = (GP_GamesStatusCodes)Convert.ToInt32(code);
 	}
-
-	public bool isSuccess { get { return response == GP_GamesStatusCodes.STATUS_OK; } }
 }
 
 public class GP_Quest

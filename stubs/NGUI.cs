@@ -55,7 +55,7 @@ public class UIRoot : MonoBehaviour
 public class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public float factor;
+	float factor;
 	public System.Action onFinished;
 	int direction = 1;
 

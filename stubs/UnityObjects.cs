@@ -150,8 +150,6 @@ namespace UnityEngine
 				if ((object)value != null) value.children.Add(this);
 			}
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 	}
 
 	public class Collider : Component
@@ -210,9 +208,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public string lastPlayed;
-		public void Play() { lastPlayed = ""; }
-		public void Play(string animationName) { lastPlayed = animationName; }
+		public void Play() { }
+		public void Play(string animationName) { }
 	}
 
 	public class Texture2D : Object
