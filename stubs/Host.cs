@@ -77,11 +77,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> live = Live();
-			foreach (MonoBehaviour b in live.Where(b => !b.awoken)) { b.awoken = true; Lifecycle(b, "Awake"); }
+			foreach (MonoBehaviour b in Live().Where(b => !b.awoken)) { b.awoken = true; Lifecycle(b, "Awake"); }
 			foreach (MonoBehaviour b in Live().Where(b => b.enabled && !b.started)) { b.started = true; Lifecycle(b, "Start"); }
-			foreach (MonoBehaviour b in Live().Where(b => b.started)) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Lifecycle(b, "Update");
-			foreach (MonoBehaviour b in Live().Where(b => b.started)) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Lifecycle(b, "LateUpdate");
+			foreach (string step in new[] { "Update", "LateUpdate" })
+				foreach (MonoBehaviour b in Live().Where(b => b.started)) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Lifecycle(b, step);
 			foreach (Pending p in invokes.Where(p => p.due <= Time.time + 0.0001f).ToList())
 			{
 				invokes.Remove(p);
