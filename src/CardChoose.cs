@@ -80,8 +80,9 @@ public class CardChoose : MonoBehaviour {
 				PutCard("Player", pos, id);
 				Destroy(chooseCard);
 				ActiveCardRerese();
-				//チュートリアルで隠れているネクストボタンも出す
-				GetComponent<BattleController>().ShowNextButton();
+				//チュートリアルで隠れているネクストボタンも出す（最初のネクストを待つ間のみ）
+				BattleController battle = GetComponent<BattleController>();
+				if(battle.tutorealNextButtonHand.activeSelf){ battle.ShowNextButton(); }
 				foreach(GameObject card in hand){
 					if(card != null){ card.GetComponent<CardView>().CheckCost(); }
 				}

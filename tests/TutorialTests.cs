@@ -32,12 +32,22 @@ public class TutorialTests
 		Play.Do("wait 3", "press Next", "wait 6");
 		Assert.Equal("Turtoreal9", Page());
 		Next(2);
-		Play.Do("wait 3");
+		Play.Do("wait 3", "press Next", "wait 1");
 		Assert.Equal("none", Page());
 		GlobalParam.EnemyCardPos.First(c => c != null).GetComponent<ActiveCardController>().HitDamage(99);
 		Play.Do("wait 2.5");
 		Assert.Equal("Turtoreal11", Page());
 		Next(1);
+		// A card placed while the turn still acts leaves Next hidden until the next banner.
+		int placed = GlobalParam.PlayerCardPos.Count(c => c != null);
+		for (int i = 1; i <= 4; i++) Play.Do(new[] { "tap ChooseCard#" + i }.Concat(Enumerable.Range(0, 6).Select(s => "tap PlayerSlot" + s)).ToArray());
+		Assert.True(GlobalParam.PlayerCardPos.Count(c => c != null) > placed);
+		Assert.False("Next".Shown());
+		turn = GlobalParam.trunNum;
+		while (GlobalParam.trunNum == turn) Play.Do("wait 0.1");
+		Assert.False("Next".Shown());
+		Play.Do("wait 2");
+		Assert.True("Next".Shown());
 		GlobalParam.EnemyNowLife = 0;
 		GlobalParam.nextStep = GlobalParam.STEP.GAMEOVER;
 		Play.Do("wait 12");
