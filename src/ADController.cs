@@ -8,6 +8,7 @@ public class ADController : MonoBehaviour {
 		//広告をインターステスシャルを表示したか
 		bool PopFlg;
 		bool HideAdFlg2;
+		bool HideNendFlg;
 
 		public GameObject adMob;
 		//nend管理オブジェクトを入れて
@@ -55,12 +56,10 @@ public class ADController : MonoBehaviour {
 				break;
 
 			case GlobalParam.STEP.GAMESTANDBY:
-				// This flag is shared with the tutorial step, so once the tutorial sets it, nend
-				// is not hidden here.
-				if(!HideAdFlg){
+				if(!HideNendFlg){
 					//nend広告を消す
 						nend.SendMessage("Hide");
-						HideAdFlg =true;
+						HideNendFlg =true;
 					}
 				break;
 

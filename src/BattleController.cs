@@ -86,9 +86,9 @@ public class BattleController : MonoBehaviour
                             }
                             else if (actionEndFlg == true)
                             {
-                                // actionAddTime is reset only when entering TRUNACTION, not after
-                                // each card. Once it passes actionTime, one card acts per frame
-                                // for the rest of the list.
+                                // AttackCheck sets actionAddTime back to 0 when a card attacks or
+                                // fires its summon skill, so those wait actionTime apart; a card
+                                // that does neither passes on the next frame.
                                 actionAddTime += Time.deltaTime;
                                 //アクション間待ち
                                 if (actionAddTime > actionTime)
@@ -338,12 +338,12 @@ public class BattleController : MonoBehaviour
     //ターン表示処理
     void ShowTrunText()
     {
-        // The banner is placed first and then parented to the UI panel. Its scale is forced to 1
-        // so the panel does not carry over a different scale.
+        // The banner is placed first and then parented to the UI panel. Its scale is set to 1
+        // after parenting, since parenting keeps the world scale.
         Vector3 pos = new Vector3(0.0f, 0.15f, 0.0f);
         GameObject obj = Instantiate(gameTextObj, pos, gameTextObj.transform.rotation) as GameObject;
-        obj.transform.localScale = new Vector3(1f, 1f, 1f);
         obj.transform.parent = uiPlanel.transform;
+        obj.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 
     //ゲームテキスト破壊時直行

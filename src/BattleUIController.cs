@@ -233,7 +233,7 @@ public class BattleUIController : MonoBehaviour {
         {
             labelClone.GetComponent<Animation>().Play("AddATAnimation");
             labelClone.GetComponent<UILabel>().gradientBottom = DownColor[0];
-            labelClone.GetComponent<UILabel>().gradientTop = DownColor[0];
+            labelClone.GetComponent<UILabel>().gradientTop = DownColor[1];
             labelClone.GetComponent<UILabel>().text = "+" + point.ToString();
         }
 

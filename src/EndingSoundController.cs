@@ -102,6 +102,8 @@ public class EndingSoundController : MonoBehaviour {
 		{
 				if(swich)
 				{
+						bgmChangeFlg = false;
+						mainCameraAudio.volume = 1;
 						mainCameraAudio.Play();
 				}
 				else

@@ -44,6 +44,7 @@ public class OrganaizationController : MonoBehaviour {
 	private int ContinueCount;
 	private int TotalShowCount;
 	private int sortType;
+	private float gridCellHeight = -1;
 
 	public GameObject homeObj;
 
@@ -57,10 +58,12 @@ public class OrganaizationController : MonoBehaviour {
 				activeFlg = true;
 
 				Ray ray = cam.ScreenPointToRay(Input.mousePosition);
-				// Input.GetTouch(0) throws when no touch is present, so a mouse press with no
-				// touch fails here.
-				tch = Input.GetTouch(0);
-				tchMovePos = tch.deltaPosition.y;
+				// A mouse press with no touch reads no movement (Input.GetTouch(0) would throw).
+				tchMovePos = 0;
+				if(Input.touchCount > 0){
+					tch = Input.GetTouch(0);
+					tchMovePos = tch.deltaPosition.y;
+				}
 
 				if(Physics.Raycast(ray, out hit ,1000)){
 					targetGameObject = hit.collider.gameObject;
@@ -159,10 +162,11 @@ public class OrganaizationController : MonoBehaviour {
 			}
 		}
 
-		// Runs after every batch, so cellHeight grows by (lines - 3) * lineMargin each time and
-		// adds up over calls; CardDell does not reset it.
+		// Runs after every batch; cellHeight is the grid's own height plus (lines - 3) * lineMargin
+		// for all lines shown so far.
 		float lineTotalNum = Mathf.Floor(TotalShowCount/4);
-		Grid.GetComponent<UIGrid>().cellHeight += ((int)lineTotalNum - 3) * lineMargin;
+		if(gridCellHeight < 0){ gridCellHeight = Grid.GetComponent<UIGrid>().cellHeight; }
+		Grid.GetComponent<UIGrid>().cellHeight = gridCellHeight + ((int)lineTotalNum - 3) * lineMargin;
 	}
 
 	public void WindowClose(){
@@ -240,10 +244,11 @@ public class OrganaizationController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Resets paging counters; Destroy is deferred, so an immediate GenerateCard still finds the
-	/// old cards under Grid until the frame ends.
+	/// Resets paging counters and cancels a build still waiting; Destroy is deferred, so an
+	/// immediate GenerateCard still finds the old cards under Grid until the frame ends.
 	/// </summary>
 	void CardDell(){
+		CancelInvoke("GenerateCard");
 		ContinueCount = 0;
 		TotalShowCount = 0;
 

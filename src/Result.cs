@@ -126,7 +126,7 @@ public class Result : MonoBehaviour {
 
 				GlobalParam.PlayerLevel ++;
 				levelUpObj.SetActive(true);
-				Destroy(levelUpObj,1.5f);
+				Invoke("HideLevelUp",1.5f);
 				hideAddTime = 0;
 
 				soundController.SoundPlay(levelUpAudio);
@@ -140,6 +140,10 @@ public class Result : MonoBehaviour {
 			expText.text = "MAX";
 			subButton.SetActive(true);
 		}
+	}
+
+	void HideLevelUp(){
+		levelUpObj.SetActive(false);
 	}
 
 	void DataSave(){

@@ -82,8 +82,8 @@ public class StateController : MonoBehaviour {
 				GlobalParam.PlayableFlg = false;
 				Vector3 createPos = new Vector3(0,0.15f,0);
 				GameObject Obj = Instantiate(gameTextObj,createPos,gameTextObj.transform.rotation) as GameObject;
-				Obj.transform.localScale = new Vector3(1,1,1);
 				Obj.transform.parent = UIPanel.transform;
+				Obj.transform.localScale = new Vector3(1,1,1);
 				Invoke("ShowResult",2.5f);
 				break;
 			}

@@ -188,8 +188,8 @@ namespace UnityEngine
 			map[g.transform] = c.transform;
 			c.transform.position = g.transform.position;
 			c.transform.rotation = g.transform.rotation;
-			c.transform.localScale = g.transform.localScale;
 			c.transform.parent = parent;
+			c.transform.localScale = g.transform.localScale;
 			foreach (Component comp in g.components.Where(x => !(x is Transform)))
 			{
 				Component n = (Component)Activator.CreateInstance(comp.GetType(), true);

@@ -130,6 +130,7 @@ namespace UnityEngine
 
 		/// <summary>Calls the named method after delay seconds, unless this behaviour is destroyed first.</summary>
 		public void Invoke(string methodName, float delay) { Host.invokes.Add(new Host.Pending(this, methodName, Time.time + delay)); }
+		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(p => (object)p.target == this && p.method == methodName); }
 	}
 
 	public class Transform : Component
@@ -140,14 +141,27 @@ namespace UnityEngine
 		Transform mParent;
 		internal List<Transform> children = new List<Transform>();
 
+		/// <summary>As in the engine, a new parent keeps the world scale: the local scale is divided by the parent's.</summary>
 		public Transform parent
 		{
 			get { return mParent; }
 			set
 			{
+				Vector3 world = lossyScale;
 				if ((object)mParent != null) mParent.children.Remove(this);
 				mParent = value;
 				if ((object)value != null) value.children.Add(this);
+				Vector3 by = (object)value != null ? value.lossyScale : new Vector3(1, 1, 1);
+				localScale = new Vector3(world.x / by.x, world.y / by.y, world.z / by.z);
+			}
+		}
+
+		Vector3 lossyScale
+		{
+			get
+			{
+				Vector3 by = (object)mParent != null ? mParent.lossyScale : new Vector3(1, 1, 1);
+				return new Vector3(localScale.x * by.x, localScale.y * by.y, localScale.z * by.z);
 			}
 		}
 	}

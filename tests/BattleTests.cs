@@ -14,9 +14,11 @@ public class BattleTests
 		Assert.Equal(new[] { "4", "4", "20", "10" }, new[] { "PlayerCost", "EnemyCost", "PlayerLife", "EnemyLife" }.Select(Play.Text));
 		Assert.Equal("开始", Play.Text("StartText"));
 		Assert.Contains("Hide", NendAdBanner.log);
+		Play.Find("UIPanel").transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Play.Do("wait 3");
 		Assert.Equal(GlobalParam.STEP.GAME, GlobalParam.nowStep);
 		Assert.Equal("Turn 1", Play.Text("TrunText"));
+		Assert.Equal(1f, Play.Find("TrunText").transform.localScale.x);
 		Play.Do("wait 2");
 		Assert.True("Next".Shown());
 	}
@@ -152,6 +154,7 @@ public class BattleTests
 		Play.Battle(0);
 		Play.ClearField();
 		GlobalParam.EnemyNowLife = 2;
+		Play.Find("UIPanel").transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Play.Attack(Play.Put("Player", 0, 0));
 		Play.Do("wait 0.5");
 		float bar = Play.Find("EnemyLifeBar").GetComponent<UISlider>().value;
@@ -160,6 +163,7 @@ public class BattleTests
 		Play.Do("wait 1.5");
 		Assert.Equal(GlobalParam.STEP.GAMEEND, GlobalParam.nowStep);
 		Assert.Equal("结束", Play.Text("EndText"));
+		Assert.Equal(1f, Play.Find("EndText").transform.localScale.x);
 		Assert.False("ResultBoard".Shown());
 		Play.Do("wait 2.5");
 		Assert.True("ResultBoard".Shown());

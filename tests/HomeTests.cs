@@ -105,6 +105,9 @@ public class HomeTests
 		Play.Do("press Close");
 		Assert.True("HomePanel".Shown());
 		Assert.Equal("ShowBanner", AdMobBanner.log.Last());
+		// A tab pressed before the opening build runs replaces it.
+		Play.Do("press Cards", "press Front", "wait 1");
+		Assert.Equal(5, Host.Objects().Count(o => o.name == "ListCard"));
 	}
 
 	[Fact]
