@@ -111,7 +111,7 @@ public class ADController : MonoBehaviour {
 		void ShowInterStasial(){
 			int num=0;
 			//日本の場合nendとadmobをランダムで表示
-			if(GlobalParam.langage==0){
+			if(GlobalParam.langage==(int)GlobalParam.Language.JAPAN){
 				// The int overload excludes the upper bound, giving 0 or 1; other languages keep 0
 				// and always use AdMob.
 				num = Random.Range(0,2);

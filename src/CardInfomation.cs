@@ -16,7 +16,7 @@ public class CardInfomation : MonoBehaviour {
 	public OrganaizationController organaization;
 
 	void CardInfo(int id){
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN){
 			nameText.text = CardData.CardNameJp[id];
 		}else{
 			nameText.text = CardData.CardNameEn[id];

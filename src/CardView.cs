@@ -196,7 +196,7 @@ public class CardView : MonoBehaviour
         {
             CardChara.atlas = atlas[1];
         }
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
         {
             name = CardData.CardNameJp[cardID];
         }
@@ -359,7 +359,7 @@ public class CardView : MonoBehaviour
         {
             CardChara.atlas = atlas[1];
         }
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
         {
             name = CardData.CardNameJp[cardID];
         }

@@ -36,7 +36,7 @@ public class FinalBattleTalk : MonoBehaviour {
 	void Start () 
 	{
 		//日本語
-		if (GlobalParam.langage == 0) 
+		if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 		{
 			//プリントする
 			text.text = textJp [nextNum];
@@ -192,7 +192,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//二番目
 			case 1:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -208,7 +208,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//三番目
 			case 2:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -228,7 +228,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//デモンを表示
 				demonSprite.SetActive (true);
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -244,7 +244,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//五番目
 			case 4:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -260,7 +260,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//六番目
 			case 5:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -276,7 +276,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//七番目
 			case 6:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -292,7 +292,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//八番目
 			case 7:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];
@@ -308,7 +308,7 @@ public class FinalBattleTalk : MonoBehaviour {
 				//九番目
 			case 8:
 				//日本語だったら
-				if (GlobalParam.langage == 0) 
+				if (GlobalParam.langage == (int)GlobalParam.Language.JAPAN) 
 				{
 					//プリントする
 					text.text = textJp [nextNum];

@@ -140,7 +140,7 @@ public class OpningController : MonoBehaviour {
 								CassleObj.SetActive(true);
 								// langage 0 is Japanese and is set from the system language at
 								// title start-up. textJp and textEn need 8 entries each.
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -150,7 +150,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 2:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -160,7 +160,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 3:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -170,7 +170,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 4:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -180,7 +180,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 5:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -190,7 +190,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 6:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -200,7 +200,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 7:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}
@@ -210,7 +210,7 @@ public class OpningController : MonoBehaviour {
 								}
 								break;
 							case 8:
-								if(GlobalParam.langage == 0)
+								if(GlobalParam.langage == (int)GlobalParam.Language.JAPAN)
 								{
 									text.text = textJp[nextNum - 1];
 								}

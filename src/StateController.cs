@@ -17,9 +17,9 @@ public class StateController : MonoBehaviour {
 		Application.targetFrameRate = 60;
 		// Language index 0 for a Japanese system language, 1 for any other.
 		if(Application.systemLanguage.ToString() == "Japanese"){
-			GlobalParam.langage = 0;
+			GlobalParam.langage = (int)GlobalParam.Language.JAPAN;
 		}else{
-			GlobalParam.langage = 1;
+			GlobalParam.langage = (int)GlobalParam.Language.ENGLISH;
 		}
 		GlobalParam.nextStep = GlobalParam.STEP.GAMESTANDBY;
 	}

@@ -22,11 +22,11 @@ public class TitleStateController : MonoBehaviour {
 				
 				if(Application.systemLanguage.ToString() == "Japanese")
 				{
-						GlobalParam.langage = 0;
+						GlobalParam.langage = (int)GlobalParam.Language.JAPAN;
 				}
 				else
 				{
-						GlobalParam.langage = 1;
+						GlobalParam.langage = (int)GlobalParam.Language.ENGLISH;
 				}
 				
 				//初期（first）カード読み込み（カードデータがない場合）、初期させたいデッキ番号に初期カードを代入する（初期カードの番号はオブジェクト依存）
