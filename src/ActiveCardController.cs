@@ -715,7 +715,7 @@ public class ActiveCardController : MonoBehaviour {
 		}
 
 		//固定攻撃系スキルの場合
-		if(CardData.SkillDatas[skillID, 0] == (int)CardData.SKILLSUBTYPE.FIXED_ATTACK)
+		if(CardData.SkillDatas[skillID, (int)CardData.SKILL.SUBTYPE] == (int)CardData.SKILLSUBTYPE.FIXED_ATTACK)
 		{
 			//攻撃対象カードの場（PlayerCardPos）内での番号
 			int targetPos = 0;
@@ -770,7 +770,7 @@ public class ActiveCardController : MonoBehaviour {
 		}
 
 		//SE
-		soundController.SoundPlay(CardData.SkillDatas[skillID, 5]);
+		soundController.SoundPlay(CardData.SkillDatas[skillID, (int)CardData.SKILL.PARAM5]);
 
 		// The skill sound above plays whether or not the skill fired.
 		return flg;

@@ -275,27 +275,27 @@ public class BattleUIController : MonoBehaviour {
 
         string SkillName = "NoText";
 
-        // Column 2 equal to 0 marks a summon skill; otherwise column 3 picks the label. Effects
-        // other than 10, 11 and 13 keep "NoText" and the prefab's colour.
-        if (CardData.SkillDatas[skillID, 2] == 0)
+        // A summon skill has its own label; otherwise the skill's event picks the label. Events
+        // other than DAMAGE_GUARD, RADOM_ATTACK1 and STUN keep "NoText" and the prefab's colour.
+        if (CardData.SkillDatas[skillID, (int)CardData.SKILL.TYPE] == (int)CardData.SKILLTYPE.SUMMONER)
         {
             SkillName = "Summon\nSkill";
             labelClone.GetComponent<UILabel>().color = skillColor[0];
         }
         else
         {
-            int skillEffect = CardData.SkillDatas[skillID, 3];
+            int skillEffect = CardData.SkillDatas[skillID, (int)CardData.SKILL.PARAM3];
             switch (skillEffect)
             {
-                case 10:
+                case (int)CardData.SKILLEVENT.DAMAGE_GUARD:
                     SkillName = "Block";
                     labelClone.GetComponent<UILabel>().color = skillColor[1];
                     break;
-                case 11:
+                case (int)CardData.SKILLEVENT.RADOM_ATTACK1:
                     SkillName = "Clitical";
                     labelClone.GetComponent<UILabel>().color = skillColor[2];
                     break;
-                case 13:
+                case (int)CardData.SKILLEVENT.STUN:
                     SkillName = "Stun";
                     labelClone.GetComponent<UILabel>().color = skillColor[3];
                     break;

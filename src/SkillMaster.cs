@@ -33,7 +33,7 @@ public static class SkillMaster {
 			GameObject[] field = side == "Player" ? GlobalParam.PlayerCardPos : GlobalParam.EnemyCardPos;
 			for(int i = 0; i < field.Length; i ++){
 				//FIXED_ATTACKは対象のカードのみ
-				if(CardData.SkillDatas[skillID, 0] == (int)CardData.SKILLSUBTYPE.FIXED_ATTACK && i != pos){ continue; }
+				if(CardData.SkillDatas[skillID, (int)CardData.SKILL.SUBTYPE] == (int)CardData.SKILLSUBTYPE.FIXED_ATTACK && i != pos){ continue; }
 				if(field[i] == null || !field[i].GetComponent<ActiveCardController>().ActiveOnFlg){ continue; }
 				if(DoEvent(skillEvent, amount, field[i].GetComponent<ActiveCardController>(), battleUI)){
 					battleUI.ShowEffect(side, i, CardData.SkillDatas[skillID, (int)CardData.SKILL.PARAM5]);
