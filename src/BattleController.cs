@@ -16,8 +16,8 @@ public class BattleController : MonoBehaviour
     //チュートリアル
     public GameObject tyutorealPanel;        //チュートリアルパネル
     public TurtorealController tyutorealController;
-    private BattleController.STEP nowStep;  //ステップ管理変数
-    private BattleController.STEP nextStep;  //ステップ管理変数
+    private STEP nowStep;  //ステップ管理変数
+    private STEP nextStep;  //ステップ管理変数
     private bool actionEndFlg;                //アクションフラグ
     public float actionAddTime;              //アクション時間増加値
     private int actionCount;                //アクションカウント
@@ -113,7 +113,7 @@ public class BattleController : MonoBehaviour
                                     }
                                 }
                             }
-                            else { nextStep = BattleController.STEP.TRUNEND; }
+                            else { nextStep = STEP.TRUNEND; }
                         }
                         break;
                     case STEP.TRUNEND:
@@ -252,13 +252,13 @@ public class BattleController : MonoBehaviour
                     GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().CardOpenFlg = true;
                 }
                 //格付け値計算
-                int Rationg = CheckRationg(GlobalParam.PlayerCardPos[i]);
+                int rating = CheckRating(GlobalParam.PlayerCardPos[i]);
                 //時間が0のカードを抜き取っていく
                 if (GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().nowAttackTime <= 0 || GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().SamonSkillFlg)
                 {
                     // Only cards whose timer reached 0, or that carry SamonSkillFlg, act this
                     // turn.
-                    DataList.Add(new ActionCardData(Rationg, GlobalParam.PlayerCardPos[i]));
+                    DataList.Add(new ActionCardData(rating, GlobalParam.PlayerCardPos[i]));
                 }
             }
             //オブジェクトがnullじゃないなら
@@ -279,11 +279,11 @@ public class BattleController : MonoBehaviour
                     GlobalParam.EnemyCardPos[i].GetComponent<ActiveCardController>().CardOpenFlg = true;
                 }
                 //格付け値計算
-                int Rationg = CheckRationg(GlobalParam.EnemyCardPos[i]);
+                int rating = CheckRating(GlobalParam.EnemyCardPos[i]);
                 //時間が0のカードを抜き取っていく
                 if (GlobalParam.EnemyCardPos[i].GetComponent<ActiveCardController>().nowAttackTime <= 0 || GlobalParam.EnemyCardPos[i].GetComponent<ActiveCardController>().SamonSkillFlg)
                 {
-                    DataList.Add(new ActionCardData(Rationg, GlobalParam.EnemyCardPos[i]));
+                    DataList.Add(new ActionCardData(rating, GlobalParam.EnemyCardPos[i]));
                 }
             }
         }
@@ -298,10 +298,10 @@ public class BattleController : MonoBehaviour
     }
 
     //格付けチェック
-    int CheckRationg(GameObject obj)
+    int CheckRating(GameObject obj)
     {
         //計算用数値
-        int rationg = 0;
+        int rating = 0;
         // The card ID term dominates: ID 3, AT 5, life 4 and a roll of 2 gives 30000 + 50 + 40 + 2
         // = 30092.
         int ID = CardData.CardDatas[obj.GetComponent<CardView>().cardID, 0];
@@ -309,12 +309,12 @@ public class BattleController : MonoBehaviour
         int DF = obj.GetComponent<ActiveCardController>().nowLife;
         // The int overload of Random.Range excludes the upper bound, so the roll is 0 to 8. It
         // only breaks ties between otherwise equal cards.
-        int Random = UnityEngine.Random.Range(0, 9);
+        int random = Random.Range(0, 9);
         //計算
-        rationg += (ID * 10000) + (AT * 10) + (DF * 10) + Random;
+        rating += (ID * 10000) + (AT * 10) + (DF * 10) + random;
         //召喚されたカードならポイント加算最優先で格王のターンにさせる
-        if (obj.GetComponent<ActiveCardController>().SamonSkillFlg == true) { rationg += 100000; }
-        return rationg;
+        if (obj.GetComponent<ActiveCardController>().SamonSkillFlg == true) { rating += 100000; }
+        return rating;
     }
 
     //決定ボタン
