@@ -35,10 +35,10 @@ public class ADController : MonoBehaviour {
 						//スタミナがゼロならば必ず表示
 						if(GlobalParam.PlayerStamina==0){
 							// This path leaves the visit count unchanged.
-							ShowInterStasial();
+							ShowInterstitial();
 						}else{						
 							//５回に一回インターステス的な広告を表示
-							InterStatiol();
+							CountInterstitial();
 						}
 						// Nothing in this class clears these flags, so each step acts once per
 						// component lifetime.
@@ -93,7 +93,7 @@ public class ADController : MonoBehaviour {
 			adMob.SendMessage("ShowBanner");
 		}
 
-		void InterStatiol(){
+		void CountInterstitial(){
 			int HideTopADCount=0;
 			if(PlayerPrefs.HasKey("ADCount")){
 				HideTopADCount = PlayerPrefs.GetInt("ADCount");
@@ -101,14 +101,14 @@ public class ADController : MonoBehaviour {
 
 			//5回タイトルに遷移すると
 			if(HideTopADCount>4){
-				ShowInterStasial();
+				ShowInterstitial();
 				HideTopADCount=0;
 			}
 			HideTopADCount++;
 			PlayerPrefs.SetInt("ADCount",HideTopADCount);
 
 		}
-		void ShowInterStasial(){
+		void ShowInterstitial(){
 			int num=0;
 			//日本の場合nendとadmobをランダムで表示
 			if(GlobalParam.langage==(int)GlobalParam.Language.JAPAN){
@@ -120,11 +120,11 @@ public class ADController : MonoBehaviour {
 				adMob.SendMessage("ShowInterStatiolBanner");
 			}else{
 				// The name string must match the method below, or Invoke silently does nothing.
-				Invoke("ShowNendUnterStiscial",1.5f);
+				Invoke("ShowNendInterstitial",1.5f);
 			}
 		}
 
-		void ShowNendUnterStiscial(){
+		void ShowNendInterstitial(){
 			nend.SendMessage("NendInterSticialShow");
 		}
 }

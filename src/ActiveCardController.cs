@@ -89,7 +89,7 @@ public class ActiveCardController : MonoBehaviour {
 	//シェイク処理
 	bool shake_is_active;	// 震動中かどうかのフラグ
 	float shakeTime;		// 震動中のカウンター
-	float angel;			// 角度（サインに使う）
+	float angle;			// 角度（サインに使う）
 
 	//攻撃時移動処理
 	float effAddTime;
@@ -109,7 +109,7 @@ public class ActiveCardController : MonoBehaviour {
 		GetData();
 
 		//召喚時スキル確認
-		SmaonSkillCheck();
+		SummonSkillCheck();
 
 		//サウンドコントローラーへの参照を取得
 		soundController = GameObject.FindWithTag("SoundController").GetComponent<EndingSoundController>();
@@ -579,7 +579,7 @@ public class ActiveCardController : MonoBehaviour {
 	//ダメージ時のカードシェイク処理
 	void Shake_Card()
 	{
-		// Each frame shifts x by cos(angel) times a power that falls from 0.025 by 0.1 per second,
+		// Each frame shifts x by cos(angle) times a power that falls from 0.025 by 0.1 per second,
 		// e.g. 0.015 at 0.1 s. Offsets accumulate, so only the snap back to cardDefoltPos after
 		// 0.2 s restores the position.
 		if(shake_is_active)
@@ -587,10 +587,10 @@ public class ActiveCardController : MonoBehaviour {
 			//時間加算処理
 			shakeTime += Time.deltaTime;
 			//角度の加算
-			angel ++;
+			angle ++;
 
 			// サインを使って+-が交互になるようにしたのち与えられた角度で振動させる
-			float shakeX = Mathf.Cos(angel);
+			float shakeX = Mathf.Cos(angle);
 			//振動量の算出
 			float shakePower = 0.025f - (shakeTime / 10);
 			//振動量が0未満だったら0.001に補正
@@ -606,7 +606,7 @@ public class ActiveCardController : MonoBehaviour {
 				shake_is_active = false;
 
 				//角度を初期化
-				angel = -1;
+				angle = -1;
 				//振動終了後の座標調整
 				gameObject.transform.position = cardDefoltPos;
 				//時間計測の初期化
@@ -646,7 +646,7 @@ public class ActiveCardController : MonoBehaviour {
 	}
 
 	//召喚時スキルを持っているか確認
-	void SmaonSkillCheck()
+	void SummonSkillCheck()
 	{
 		// Relies on skillID, so GetData must run first.
 		if(CardData.SkillDatas[skillID, (int)CardData.SKILL.TYPE] == (int)CardData.SKILLTYPE.SUMMONER)

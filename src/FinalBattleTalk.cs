@@ -56,7 +56,7 @@ public class FinalBattleTalk : MonoBehaviour {
 		if (Input.GetMouseButton (0) && clickFlg)
 		{
 			//クリックする
-			Clock ();
+			Click ();
 		}
 
 		// Input is checked first, so the line a tap asks for is shown in the same frame. Holding
@@ -335,7 +335,7 @@ public class FinalBattleTalk : MonoBehaviour {
 	}
 
 	//クリック
-	void Clock ()
+	void Click ()
 	{
 		//クリックフラグがオン
 		if (clickFlg)

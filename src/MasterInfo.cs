@@ -6,7 +6,7 @@ using UnityEngine;
 public class MasterInfo : MonoBehaviour {
 	bool shake_is_active;	// 震動中かどうかのフラグ
 	float shakeTime;		// 震動中のカウンター
-	float angel;			// 角度
+	float angle;			// 角度
 	Vector3 defoltPos;
 
 	void Start () {
@@ -21,8 +21,8 @@ public class MasterInfo : MonoBehaviour {
 		if(shake_is_active)
 		{
 			shakeTime += Time.deltaTime;
-			angel ++;
-			transform.position = new Vector3(defoltPos.x + Mathf.Cos(angel) * 0.01f, defoltPos.y, defoltPos.z);
+			angle ++;
+			transform.position = new Vector3(defoltPos.x + Mathf.Cos(angle) * 0.01f, defoltPos.y, defoltPos.z);
 			//振動終了
 			if(shakeTime > 0.2f)
 			{

@@ -47,11 +47,11 @@ public class OpningController : MonoBehaviour {
 		void Update () {
 				if(TitleFlg == true)
 				{
-				// The button is read while it is held, but Clock clears clickFlg and restarts the
+				// The button is read while it is held, but Click clears clickFlg and restarts the
 				// timer. Holding it therefore advances one scene per scene time, not one scene per
 				// frame.
 				if(Input.GetMouseButton(0) == true && clickFlg == true)		//クリック入力があったら次のシーンへ
-						Clock();
+						Click();
 				if(nextNum == 0)	//nextNumが0のとき待機状態、それ以外のとき次のシーンへ
 				{
 					seanAddTime += Time.deltaTime;
@@ -224,7 +224,7 @@ public class OpningController : MonoBehaviour {
 								break;
 						}
 						// The new scene is applied in a single frame, and its wait starts from the
-						// timer reset done in Clock.
+						// timer reset done in Click.
 						NowNum = nextNum;		//現在の状態を格納し、入力待機状態へ
 						nextNum = 0;			//ユーザーに新たなイベントがないことを通知する
 				}
@@ -234,7 +234,7 @@ public class OpningController : MonoBehaviour {
 		/// <summary>
 		/// クリック入力があったときの処理
 		/// </summary>
-		private void Clock()
+		private void Click()
 		{
 				if(clickFlg == true)
 				{
@@ -252,7 +252,7 @@ public class OpningController : MonoBehaviour {
 		public void SkipButton()
 		{
 				clickFlg = true;
-				Clock();
+				Click();
 		}
 		
 		void StartBattle()

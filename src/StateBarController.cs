@@ -44,7 +44,7 @@ public class StateBarController : MonoBehaviour {
 			TimeSave();
 			checkAddTime = 0.0f;
 		}
-		ShowCanpainTime();	//残り時間の表示
+		ShowHealTime();	//残り時間の表示
 		// Level, EXP, life and floor are written once; later changes show only after this
 		// component starts again.
 		if(endShow == false)
@@ -76,7 +76,7 @@ public class StateBarController : MonoBehaviour {
     /// <summary>
     /// 前回記録した時刻からの経過時間を元に、スタミナ回復までの残り時間を表示する
     /// </summary>
-	void ShowCanpainTime ()
+	void ShowHealTime ()
 	{
 		//残り時間 = 回復時間 ー （現在の時刻 ー 前回記録した時間）を秒に換算
 		long trueTime = healTime - ((System.DateTime.Now.Ticks - oldTime)/10000000);	//時間を秒単位に変換
@@ -140,14 +140,14 @@ public class StateBarController : MonoBehaviour {
 		int hartNum = GlobalParam.PlayerStamina - 1;
 		Debug.Log(GlobalParam.PlayerStamina);
 		hartObj[hartNum].GetComponent<TweenAlpha>().enabled = true;
-		Invoke("inVistion",1.2f);
+		Invoke("SetHartNonActive",1.2f);
 	}
 	
 	/// <summary>
-	/// This is called by name through Invoke, so renaming it breaks the delayed fade. Stamina must
-	/// be 1 or more here and in DellHart.
+	/// Called by name through Invoke from DellHart, after the fade. Stamina must be 1 or more
+	/// here and in DellHart.
 	/// </summary>
-	void inVistion()
+	void SetHartNonActive()
 	{
 		int hartNum = GlobalParam.PlayerStamina - 1;
 		hartObj[hartNum].GetComponent<UISprite>().color = nonActiveColor;
