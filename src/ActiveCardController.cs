@@ -50,7 +50,7 @@ public class ActiveCardController : MonoBehaviour {
 	public int nowPos;//現在の場所
 	public bool ActiveOnFlg;//実態化しているかどうかのフラグ
 	public bool SamonSkillFlg;//召喚時スキルフラグ
-	public bool CardOpenFlg;//カードがOPENしているかどうかのフラグ（未使用）
+	public bool CardOpenFlg;//カードがOPENしているかどうかのフラグ
 
 	bool attackMoveFlg;
 

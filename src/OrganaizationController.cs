@@ -111,7 +111,7 @@ public class OrganaizationController : MonoBehaviour {
 	/// ContinueCount, so large lists spread over several frames.
 	/// </summary>
 	void GenerateCard(){
-		int potisionNum = 0;
+		int possibleNum = 0;
 		// Chapter is the integer mission divided by 3 plus 1, e.g. mission 7 gives chapter 3.
 		float nowChapter = PlayerPrefs.GetInt("CarrentMisson") / 3 + 1;
 
@@ -119,11 +119,11 @@ public class OrganaizationController : MonoBehaviour {
 		// 2) is at or below the current chapter.
 		for(int j = 0;j < GatyaData.NormalGatyaDatas.GetLength(0);j ++){
 			if(nowChapter >= GatyaData.NormalGatyaDatas[j,2]){
-				potisionNum +=1;
+				possibleNum +=1;
 			}
 		}
 
-		haveNumber.text = getCardData.cardDataList.Count + " / " + potisionNum;
+		haveNumber.text = getCardData.cardDataList.Count + " / " + possibleNum;
 
 		int instanceCount = 0;
 
